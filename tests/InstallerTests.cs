@@ -54,6 +54,7 @@ namespace Installer.Tests
 		[Fact]
 		public void YesInstallsTheFullPack()
 		{
+			File.WriteAllText(Path.Combine(Directory.CreateDirectory(Path.Combine(dir, "app")).FullName, "a.txt"), "old");
 			Assert.Equal(0, Run(true, Pack()));
 			Assert.Equal("A", File.ReadAllText(Path.Combine(dir, "app", "a.txt")));
 			Assert.Equal("B", File.ReadAllText(Path.Combine(dir, "app", "sub", "b.txt")));

@@ -24,7 +24,18 @@ namespace Installer
 			};
 			if (new Dialog1().ShowDialog() == DialogResult.Yes)
 			{
-				ZipFile.ExtractToDirectory(Path.Combine(Path.GetDirectoryName(Path.GetFullPath(args[1])), app.NowVersion().FullPack), app.Path);
+				using (var zip = ZipFile.OpenRead(Path.Combine(Path.GetDirectoryName(Path.GetFullPath(args[1])), app.NowVersion().FullPack)))
+				{
+					foreach (var entry in zip.Entries)
+					{
+						var file = Path.GetFullPath(Path.Combine(app.Path, entry.FullName));
+						if (!file.StartsWith(Path.GetFullPath(app.Path).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar))
+							throw new IOException(entry.FullName);
+						Directory.CreateDirectory(Path.GetDirectoryName(file));
+						if (entry.Name != "")
+							entry.ExtractToFile(file, true);
+					}
+				}
 			}
 			return 0;
 		}
