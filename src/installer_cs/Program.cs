@@ -26,10 +26,11 @@ namespace Installer
 			{
 				using (var zip = ZipFile.OpenRead(Path.Combine(Path.GetDirectoryName(Path.GetFullPath(args[1])), app.NowVersion().FullPack)))
 				{
+					var root = Path.GetFullPath(app.Path).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
 					foreach (var entry in zip.Entries)
 					{
 						var file = Path.GetFullPath(Path.Combine(app.Path, entry.FullName));
-						if (!file.StartsWith(Path.GetFullPath(app.Path).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar))
+						if (!file.StartsWith(root))
 							throw new IOException(entry.FullName);
 						Directory.CreateDirectory(Path.GetDirectoryName(file));
 						if (entry.Name != "")
