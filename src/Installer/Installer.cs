@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Windows.Forms;
 using System.IO;
-using System.IO.Compression;
-using Microsoft.Win32;
 
 namespace Installer
 {
