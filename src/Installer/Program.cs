@@ -22,7 +22,7 @@ namespace Installer
 				Versions = new List<Version>{version},
 				Now = 0
 			};
-			if (new Dialog1().ShowDialog() == DialogResult.Yes)
+			if (new ConfirmDialog().ShowDialog() == DialogResult.Yes)
 			{
 				using (var zip = ZipFile.OpenRead(Path.Combine(Path.GetDirectoryName(Path.GetFullPath(args[1])), app.NowVersion().FullPack)))
 				{

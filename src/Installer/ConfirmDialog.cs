@@ -2,13 +2,13 @@ using System.Windows.Forms;
 
 namespace Installer
 {
-	internal class Dialog1 : Form
+	internal class ConfirmDialog : Form
 	{
 		Label label;
 		Button buttonYes;
 		Button buttonNo;
 
-		public Dialog1()
+		public ConfirmDialog()
 		{
 			label = new Label() {
 				Text = "インストールしますか？",
